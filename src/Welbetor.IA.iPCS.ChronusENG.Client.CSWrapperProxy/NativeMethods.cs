@@ -21,7 +21,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
         /// </returns>
         [DllImport("libbkeeda.dll", CharSet = CharSet.Ansi, BestFitMapping = false, ThrowOnUnmappableChar = true,
         CallingConvention = CallingConvention.Cdecl, EntryPoint = "?BKEEdaEdtFindContents@@YAIPBU_BKEEdtFileHeader@@PBDPAPAU_BKEEdtContents@@@Z")]
-        internal static extern uint BKEEdaEdtFindContents([In] IntPtr pHeader, [In] string pcszItem, ref IntPtr ppContents);
+        internal static extern uint BKEEdaEdtFindContents([In] IntPtr pHeader, [In] string pcszItem, out IntPtr ppContents);
 
         /// <summary>
         /// Check a character is hankaku character.

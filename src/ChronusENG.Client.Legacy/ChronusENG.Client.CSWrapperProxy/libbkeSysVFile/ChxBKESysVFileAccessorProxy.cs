@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeSysVFile
                 {
                     fCSConst3PropertyResult.Result = errorCode;
                     string actionTakenMessage = string.Format(CultureInfo.InvariantCulture, LoggingManager.FailLegacyWrapperWithParam, GetType().Name + '.' + MethodInfo.GetCurrentMethod().ToString()
-                                                            , "sVFileFcslAccessor.Init", projectName, stationName, errorCode);
+                                                            , "sVFileFcslAccessor.Init", projectName + ", " + stationName, errorCode);
                     LoggingManager.Instance.LogMessage(actionTakenMessage, MessageLevel.Error);
                 }
                 else

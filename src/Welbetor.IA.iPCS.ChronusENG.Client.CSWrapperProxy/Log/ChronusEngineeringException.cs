@@ -1,0 +1,53 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Welbetor.IA.iPCS.ChronusENG
+{
+    /// <summary>
+    /// Detail error codes of ChronusENG exceptions.
+    /// </summary>
+    public enum ErrorCode
+    {
+    }
+
+    /// <summary>
+    /// The base of the exceptions ChronusENG throws.
+    /// </summary>
+    [Serializable]
+    public class ChronusEngineeringException : Exception
+    {
+        public ChronusEngineeringException()
+        {
+        }
+
+        public ChronusEngineeringException(string message) : base(message)
+        {
+        }
+
+        public ChronusEngineeringException(string message, Exception innerException) : base(message, innerException)
+        {
+        }
+
+        public ChronusEngineeringException(ErrorCode errorCode) : this(errorCode, errorCode.ToString())
+        {
+        }
+
+        public ChronusEngineeringException(ErrorCode errorCode, string msg) : this(errorCode, msg, null)
+        {
+        }
+
+        public ChronusEngineeringException(ErrorCode errorCode, string msg, Exception inner) : base(msg, inner)
+        {
+            this.ErrorCode = errorCode;
+        }
+
+        protected ChronusEngineeringException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
+
+        /// <summary>
+        /// Gets the detail error code.
+        /// </summary>
+        public ErrorCode ErrorCode { get; private set; }
+    }
+}
