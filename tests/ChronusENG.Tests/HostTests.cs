@@ -1,4 +1,8 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.ServiceModel;
+using Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeeda;
 using Welbetor.IA.iPCS.ChronusENG.Client.WrapperServiceInterface;
 using Welbetor.IA.iPCS.ChronusENG.Client.WrapperServiceInterface.CAMSADPTWrapper;
 using Xunit;
@@ -26,6 +30,21 @@ namespace ChronusENG.Tests
                 fixture.Host.StandardInput.Close();
                 Assert.True(fixture.Host.WaitForExit(30000));
             }
+        }
+
+        // J37: a proxy's error goes to client.log; a message over 1000 characters is written in pieces of 1000, each but the last marked "->".
+        [Fact]
+        public void LongProxyErrorIsLoggedInPieces()
+        {
+            string missing = Path.Combine(Path.GetTempPath(), string.Join("/", Enumerable.Repeat(Guid.NewGuid().ToString("N"), 30)), "none.txt");
+
+            new ChxBKEEdaRefComProxy().GetEngUnitList(missing, false, true);
+
+            string[] lines = TestEnv.Log().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            int first = Array.FindLastIndex(lines, l => l.Contains("Failed to execute CENTUM legacy wrapper") && l.Contains(missing.Substring(0, 100)));
+            Assert.Equal(1002, lines[first].Length - lines[first].IndexOf("Failed", StringComparison.Ordinal));
+            Assert.EndsWith("->", lines[first]);
+            Assert.EndsWith("none.txt; Error: 0x20000301]", lines[first + 1]);
         }
     }
 }
