@@ -26,6 +26,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
         public void Initialize(string schemaFolderPath)
         {
             drawSchemaFolder = schemaFolderPath;
+            readDrawSchemaSuccessful = false;
         }
 
         public ReadInstDataResult ReadInstData(string id, string subId, string inst)

@@ -149,11 +149,12 @@ namespace ChronusENG.Tests
 
             Assert.Null(new ChxBlockInfoAccessor().CreateBlockInfoList("[Block]\nFIC100,PID,one,SRC1,PID"));
 
+            // One instance, as the host keeps it: a new Initialize drops the schema read before.
             var schema = new ChxCBKEDrawingSchemaAccessor();
-            schema.Initialize(Path.Combine(folder, "none"));
-            Assert.Equal(1u, schema.ReadInstData("FB", "1", "PVI").Result);
             schema.Initialize(Schema());
             Assert.NotEqual(0u, schema.ReadInstData("XX", "1", "PVI").Result);
+            schema.Initialize(Path.Combine(folder, "none"));
+            Assert.Equal(1u, schema.ReadInstData("FB", "1", "PVI").Result);
 
             var drawings = new ChxBKEEdtCtlDrwAccessorProxy();
             Assert.False(drawings.MakeEdfFile(Path.Combine(folder, "MOD9.dsm"), folder, "MOD9", folder));
