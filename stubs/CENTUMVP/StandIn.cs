@@ -3,6 +3,7 @@
 // section, each following non-empty line is one record with comma-separated fields.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Microsoft.Win32;
 
 namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
@@ -48,31 +49,35 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         /// </summary>
         public static List<string[]> ReadSection(string path, string section)
         {
+            List<KeyValuePair<string, List<string>>> named = ReadSections(path)?.Where(s => s.Key == section).ToList();
+            return named == null || named.Count == 0 ? null : named.SelectMany(s => s.Value.Select(r => r.Split(','))).ToList();
+        }
+
+        /// <summary>
+        /// Reads every section in file order, with its record lines; null when the file is missing.
+        /// </summary>
+        public static List<KeyValuePair<string, List<string>>> ReadSections(string path)
+        {
             if (path == null || !File.Exists(path))
             {
                 return null;
             }
 
-            List<string[]> records = null;
-            bool inSection = false;
+            List<KeyValuePair<string, List<string>>> sections = new List<KeyValuePair<string, List<string>>>();
             foreach (string line in File.ReadAllLines(path))
             {
                 string text = line.Trim();
                 if (text.StartsWith("[") && text.EndsWith("]"))
                 {
-                    inSection = text == "[" + section + "]";
-                    if (inSection && records == null)
-                    {
-                        records = new List<string[]>();
-                    }
+                    sections.Add(new KeyValuePair<string, List<string>>(text.Substring(1, text.Length - 2), new List<string>()));
                 }
-                else if (inSection && text.Length > 0)
+                else if (sections.Count > 0 && text.Length > 0)
                 {
-                    records.Add(text.Split(','));
+                    sections[sections.Count - 1].Value.Add(text);
                 }
             }
 
-            return records;
+            return sections;
         }
 
         private static string ReadValue(string subKey, string name)

@@ -71,18 +71,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.BKEEdtCtlDrw
                 return false;
             }
 
-            var items = new List<KeyValuePair<string, List<string>>>();
-            foreach (string line in File.ReadAllLines(strModuleFilePath).Select(l => l.Trim()).Where(l => l.Length > 0))
-            {
-                if (line.StartsWith("["))
-                {
-                    items.Add(new KeyValuePair<string, List<string>>(line.Trim('[', ']'), new List<string>()));
-                }
-                else
-                {
-                    items.Last().Value.Add(line);
-                }
-            }
+            var items = StandIn.ReadSections(strModuleFilePath);
 
             Directory.CreateDirectory(strOutputFolder);
             var pitches = items.Select(i => i.Value.Select(r => r.Length).DefaultIfEmpty(0).Max()).ToList();
