@@ -47,11 +47,20 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         }
 
         /// <summary>
-        /// Reads the typical of the folder; 1 when it has none.
+        /// Reads the typical of the folder; 1 when it has none or its file is not a typical.
         /// </summary>
         public uint ReadTypFile(string typFolderPath, ref ChxBKETypicalData typicalData, string chxWorkingCopyPath)
         {
-            ChxBKETypicalData data = Read(Path.Combine(typFolderPath, TypFileName));
+            ChxBKETypicalData data;
+            try
+            {
+                data = Read(Path.Combine(typFolderPath, TypFileName));
+            }
+            catch (InvalidOperationException)
+            {
+                return 1;
+            }
+
             if (data == null)
             {
                 return 1;
@@ -77,14 +86,21 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         }
 
         /// <summary>
-        /// Writes the typical data to the folder's typical file.
+        /// Writes the typical data to the folder's typical file; 1 when the folder can't be made or written.
         /// </summary>
         public uint WriteTypFile(string typFolderPath, ChxBKETypicalData typicalData)
         {
-            Directory.CreateDirectory(typFolderPath);
-            using (var writer = File.CreateText(Path.Combine(typFolderPath, TypFileName)))
+            try
             {
-                Serializer.Serialize(writer, typicalData);
+                Directory.CreateDirectory(typFolderPath);
+                using (var writer = File.CreateText(Path.Combine(typFolderPath, TypFileName)))
+                {
+                    Serializer.Serialize(writer, typicalData);
+                }
+            }
+            catch (IOException)
+            {
+                return 1;
             }
 
             return 0;

@@ -94,7 +94,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
                     blocks[r[0]].GCNCInfAry.Add(new ChxBKEMfbGCNCInfo { RecNo = int.Parse(r[1]), DestBlkKind = r[2], DestChkNo = int.Parse(r[3]) });
                 }
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is KeyNotFoundException)
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is KeyNotFoundException || e is OverflowException)
             {
                 errorCode = 1;
                 blocks.Clear();

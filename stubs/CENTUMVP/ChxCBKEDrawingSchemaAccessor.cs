@@ -100,19 +100,26 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         private ChxCBKEDrawSrcSchema schema = new ChxCBKEDrawSrcSchema();
 
         /// <summary>
-        /// Loads the schema file of the folder; 1 when it is missing.
+        /// Loads the schema file of the folder; 1 when the folder is not given or its file is missing or not a schema.
         /// </summary>
         public uint ReadDrawSrcSchema(string folderPath)
         {
-            string path = Path.Combine(folderPath, SchemaFileName);
-            if (!File.Exists(path))
+            string path = folderPath == null ? null : Path.Combine(folderPath, SchemaFileName);
+            if (path == null || !File.Exists(path))
             {
                 return 1;
             }
 
-            using (var reader = File.OpenText(path))
+            try
             {
-                this.schema = (ChxCBKEDrawSrcSchema)new XmlSerializer(typeof(ChxCBKEDrawSrcSchema)).Deserialize(reader);
+                using (var reader = File.OpenText(path))
+                {
+                    this.schema = (ChxCBKEDrawSrcSchema)new XmlSerializer(typeof(ChxCBKEDrawSrcSchema)).Deserialize(reader);
+                }
+            }
+            catch (InvalidOperationException)
+            {
+                return 1;
             }
 
             return 0;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
 using Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy;
 using Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.BKEEdtCtlDrw;
 using Welbetor.IA.iPCS.ChronusENG.Client.WrapperServiceInterface;
@@ -138,7 +139,7 @@ namespace ChronusENG.Tests
             Assert.Equal("DR0001DR0002", System.Text.Encoding.ASCII.GetString(edf, 24, 12));
         }
 
-        // J15, J16, J21, J35 error paths.
+        // J15, J16, J21, J35 error paths: bad input answers its code, and the next call still answers.
         [Fact]
         public void ErrorPathsGiveTheirCodes()
         {
@@ -146,11 +147,23 @@ namespace ChronusENG.Tests
             var typicals = new ChxBKETypicalFileAccessor();
             Assert.Throws<ArgumentException>(() => typicals.WriteTypFile("", Typical("TYP1", "FIC100")));
             Assert.NotEqual(0u, typicals.ReadTypFile(Path.Combine(folder, "TYP9"), folder).Result);
+            TestEnv.Write(Path.Combine(folder, "TYP8", "Typ.rge"), "not a typical");
+            Assert.Equal(1u, typicals.ReadTypFile(Path.Combine(folder, "TYP8"), folder).Result);
+            Assert.Equal(1u, typicals.WriteTypFile(Path.Combine(folder, "TYP8", "Typ.rge"), Typical("TYP1", "FIC100")));
+            Assert.Equal(0u, typicals.WriteTypFile(Path.Combine(folder, "TYP1"), Typical("TYP1", "FIC100")));
 
-            Assert.Null(new ChxBlockInfoAccessor().CreateBlockInfoList("[Block]\nFIC100,PID,one,SRC1,PID"));
+            var blockInfo = new ChxBlockInfoAccessor();
+            Assert.Null(blockInfo.CreateBlockInfoList("[Block]\nFIC100,PID,one,SRC1,PID"));
+            Assert.Null(blockInfo.CreateBlockInfoList("[Block]\nFIC100,PID,99999999999,SRC1,PID"));
+            Assert.Single(blockInfo.CreateBlockInfoList("[Block]\nFIC100,PID,1,SRC1,PID"));
 
             // One instance, as the host keeps it: a new Initialize drops the schema read before.
             var schema = new ChxCBKEDrawingSchemaAccessor();
+            Assert.Equal(1u, schema.ReadInstData("FB", "1", "PVI").Result);
+            string notSchema = NewFolder();
+            TestEnv.Write(Path.Combine(notSchema, "DrawSrcSchema.xml"), "<Drawing/>");
+            schema.Initialize(notSchema);
+            Assert.Equal(1u, schema.ReadInstData("FB", "1", "PVI").Result);
             schema.Initialize(Schema());
             Assert.NotEqual(0u, schema.ReadInstData("XX", "1", "PVI").Result);
             schema.Initialize(Path.Combine(folder, "none"));
@@ -159,6 +172,22 @@ namespace ChronusENG.Tests
             var drawings = new ChxBKEEdtCtlDrwAccessorProxy();
             Assert.False(drawings.MakeEdfFile(Path.Combine(folder, "MOD9.dsm"), folder, "MOD9", folder));
             Assert.Contains("MOD9.dsm", drawings.GetLastError());
+        }
+
+        // J21 through the host: ReadInstData before any Initialize answers 1, and the host still serves.
+        [Fact]
+        public void HostAnswersReadInstDataBeforeInitialize()
+        {
+            using (var fixture = new HostFixture())
+            {
+                var schema = fixture.Channel<IChxCBKEDrawingSchemaAccessor>("ChxCBKEDrawingSchemaAccessor");
+                Assert.Equal(1u, schema.ReadInstData("FB", "1", "PVI").Result);
+                ((ICommunicationObject)schema).Abort();
+
+                var keyCode = fixture.Channel<IChxBKCKeyCode>("ChxBKCKeyCode");
+                Assert.False(keyCode.CheckKeyCode("CENTUM VP"));
+                ((ICommunicationObject)keyCode).Abort();
+            }
         }
 
         private static ChxBKETypicalData Typical(string name, string tag)
