@@ -1,7 +1,7 @@
 // Stand-in for CENTUM VP: the change history server. Finds projects through the registry's Project List (keeping them
 // until disconnected), grants access to files that exist in the project folder, copies checked-in files into
-// <project folder>\History\, appends log records to <project folder>\History\history.log, and keeps the check-in fail
-// marker <project folder>\CheckInFail.flg.
+// <project folder>\History\<their paths in the project>, appends log records to <project folder>\History\history.log,
+// and keeps the check-in fail marker <project folder>\CheckInFail.flg.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,7 +53,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         }
 
         /// <summary>
-        /// Checks in a file: copies it into the project's History folder and appends the log record.
+        /// Checks in a file: copies it under its path into the project's History folder and appends the log record.
         /// </summary>
         public static uint CheckInFile(uint functionType, string projectName, string stationName, uint messageFlag, string filePath, ChxBKECHGHistLog log)
         {
@@ -61,7 +61,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         }
 
         /// <summary>
-        /// Checks in files: copies them into the project's History folder and appends the log records.
+        /// Checks in files: copies them under their paths into the project's History folder and appends the log records.
         /// </summary>
         public static uint CheckInFile(uint functionType, string projectName, string stationName, uint messageFlag, string[] filePath, ChxBKECHGHistLog log)
         {
@@ -186,7 +186,9 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
             {
                 if (checkIn)
                 {
-                    File.Copy(Path.Combine(folder, file), Path.Combine(history, Path.GetFileName(file)), true);
+                    string copy = Path.Combine(history, file);
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.Copy(Path.Combine(folder, file), copy, true);
                 }
 
                 File.AppendAllText(Path.Combine(history, "history.log"), string.Join(",", log.Record, stationName, file) + Environment.NewLine);

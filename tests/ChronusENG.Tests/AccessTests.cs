@@ -29,7 +29,7 @@ namespace ChronusENG.Tests
             Assert.False(certify.IsLogonSystemView(1, 2, "Builder", 3));
         }
 
-        // J18: through the host, a check-in of two files calls back 0 and copies both into History; a missing file calls back non-zero.
+        // J18: through the host, a check-in of files calls back 0 and copies each under its path into History; a missing file calls back non-zero.
         [Fact]
         public void CheckInFileAsyncCallsBackAndCopiesIntoHistory()
         {
@@ -37,15 +37,19 @@ namespace ChronusENG.Tests
             string project = TestEnv.NewProject(out folder);
             TestEnv.Write(Path.Combine(folder, "A.txt"), "a");
             TestEnv.Write(Path.Combine(folder, "B.txt"), "b");
+            TestEnv.Write(Path.Combine(folder, "FCS0101", "DR0001.edf"), "fcs0101");
+            TestEnv.Write(Path.Combine(folder, "FCS0102", "DR0001.edf"), "fcs0102");
             var callback = new CheckInCallback();
             using (var fixture = new HostFixture())
             {
                 var access = fixture.DuplexChannel<IChxBKECHGHISTSVRAccess>("ChxBKECHGHISTSVRAccess", callback);
-                access.CheckInFileAsync(Info(project, "A.txt", "B.txt"));
+                access.CheckInFileAsync(Info(project, "A.txt", "B.txt", @"FCS0101\DR0001.edf", @"FCS0102\DR0001.edf"));
                 Assert.True(callback.Completed.WaitOne(30000));
                 Assert.Equal(0u, callback.Result);
                 Assert.Equal("a", File.ReadAllText(Path.Combine(folder, "History", "A.txt")).Trim());
                 Assert.Equal("b", File.ReadAllText(Path.Combine(folder, "History", "B.txt")).Trim());
+                Assert.Equal("fcs0101", File.ReadAllText(Path.Combine(folder, "History", "FCS0101", "DR0001.edf")).Trim());
+                Assert.Equal("fcs0102", File.ReadAllText(Path.Combine(folder, "History", "FCS0102", "DR0001.edf")).Trim());
 
                 access.CheckInFileAsync(Info(project, "Missing.txt"));
                 Assert.True(callback.Completed.WaitOne(30000));
