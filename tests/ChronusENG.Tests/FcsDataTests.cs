@@ -48,12 +48,12 @@ namespace ChronusENG.Tests
         [Fact]
         public void SeqListHoldsOnlyTheAskedKind()
         {
-            string project = NewStation("[SeqLib]", "1,SEQ01,first", "2,SEQ02,other", "1,SEQ03,third");
+            string project = NewStation("[SeqLib]", "1,SEQ01,Mixing, stage 1", "2,SEQ02,other", "1,SEQ03,third");
 
             var result = new ChxBKESeqLibEpa().ChxFCSSEQLibEpaGetSeqList(project, Station, 1);
 
             Assert.Equal(0u, result.Result);
-            Assert.Equal(new[] { "SEQ01:first", "SEQ03:third" }, result.SeqList.Select(s => s.Name + ":" + s.Comment));
+            Assert.Equal(new[] { "SEQ01:Mixing, stage 1", "SEQ03:third" }, result.SeqList.Select(s => s.Name + ":" + s.Comment));
         }
 
         // J11

@@ -1,5 +1,6 @@
-// Stand-in for CENTUM VP: the sequence library of a station, read from [SeqLib] (kind, name, comment) of its station.txt.
+// Stand-in for CENTUM VP: the sequence library of a station, read from [SeqLib] (kind, name, comment: the rest of the record) of its station.txt.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeSEQLibepa
 {
@@ -23,7 +24,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeSEQLibepa
             {
                 if (uint.Parse(record[0]) == seqKind)
                 {
-                    list.Add(new ChxFCSSEQLibEpaSeqList { Name = record[1], Comment = record[2] });
+                    list.Add(new ChxFCSSEQLibEpaSeqList { Name = record[1], Comment = string.Join(",", record.Skip(2)) });
                 }
             }
 
