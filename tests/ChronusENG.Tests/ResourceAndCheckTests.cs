@@ -125,6 +125,7 @@ namespace ChronusENG.Tests
             Assert.True(c.ChxCheckIsHankaku("ｱｲｳ"));
             Assert.True(c.ChxCheckIsHankaku("漢字ｶﾅ"));
             Assert.False(c.ChxCheckIsHankaku("アイウ"));
+            Assert.False(c.ChxCheckIsHankaku("いろは"));
             Assert.False(c.ChxCheckIsHankaku("ABC"));
             Assert.False(c.ChxCheckIsHankaku(string.Empty));
         }
