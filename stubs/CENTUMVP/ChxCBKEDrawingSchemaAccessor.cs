@@ -105,7 +105,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         public uint ReadDrawSrcSchema(string folderPath)
         {
             string path = folderPath == null ? null : Path.Combine(folderPath, SchemaFileName);
-            if (path == null || !File.Exists(path))
+            if (!File.Exists(path))
             {
                 return 1;
             }
