@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.ServiceModel;
 using Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy;
 using Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.BKEEdtCtlDrw;
 using Welbetor.IA.iPCS.ChronusENG.Client.WrapperServiceInterface;
@@ -172,22 +171,6 @@ namespace ChronusENG.Tests
             var drawings = new ChxBKEEdtCtlDrwAccessorProxy();
             Assert.False(drawings.MakeEdfFile(Path.Combine(folder, "MOD9.dsm"), folder, "MOD9", folder));
             Assert.Contains("MOD9.dsm", drawings.GetLastError());
-        }
-
-        // J21 through the host: ReadInstData before any Initialize answers 1, and the host still serves.
-        [Fact]
-        public void HostAnswersReadInstDataBeforeInitialize()
-        {
-            using (var fixture = new HostFixture())
-            {
-                var schema = fixture.Channel<IChxCBKEDrawingSchemaAccessor>("ChxCBKEDrawingSchemaAccessor");
-                Assert.Equal(1u, schema.ReadInstData("FB", "1", "PVI").Result);
-                ((ICommunicationObject)schema).Abort();
-
-                var keyCode = fixture.Channel<IChxBKCKeyCode>("ChxBKCKeyCode");
-                Assert.False(keyCode.CheckKeyCode("CENTUM VP"));
-                ((ICommunicationObject)keyCode).Abort();
-            }
         }
 
         private static ChxBKETypicalData Typical(string name, string tag)

@@ -11,13 +11,18 @@ namespace ChronusENG.Tests
 {
     public class HostTests
     {
-        // J0 (and J17): every service is opened; two answer over net.tcp; the host ends with its standard input.
+        // J0 (and J17): every service is opened; they answer over net.tcp, also after J21's ReadInstData before any
+        // Initialize answered 1 (a wrapper failing on the proxy's worker thread would end the host); the host ends with its standard input.
         [Fact]
         public void HostServesEveryServiceUntilInputEnds()
         {
             using (var fixture = new HostFixture())
             {
                 Assert.Equal(33, fixture.Addresses.Count);
+
+                var schema = fixture.Channel<IChxCBKEDrawingSchemaAccessor>("ChxCBKEDrawingSchemaAccessor");
+                Assert.Equal(1u, schema.ReadInstData("FB", "1", "PVI").Result);
+                ((ICommunicationObject)schema).Abort();
 
                 var keyCode = fixture.Channel<IChxBKCKeyCode>("ChxBKCKeyCode");
                 Assert.False(keyCode.CheckKeyCode("CENTUM VP"));
