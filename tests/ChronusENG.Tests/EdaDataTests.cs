@@ -17,7 +17,7 @@ namespace ChronusENG.Tests
             string path = NewFolderFile("data.edf");
             byte[] alarms = Enumerable.Range(0, 16 * 26 * 5).Select(i => (byte)(i % 5 == 0 ? i / 130 : i % 5 == 1 ? i / 5 % 26 : i % 5 == 2 ? 7 : 9)).ToArray();
             byte[] users = Bytes(w => { User(w, "alice", 1); User(w, "bob", 2); });
-            string[] stsItems = { "DTST", "BLMD", "BLSTS", "ALST", "ALFL", "ALOF", "ALDT", "BLST" };
+            string[] stsItems = { "DTST", "BLMD", "BLST", "ALST", "ALFL", "ALOF", "ALDT" };
             WriteEdt(path, new[] { Tuple.Create("APT", 1, alarms), Tuple.Create("USIF", 2, users) }
                 .Concat(stsItems.Select(id => Tuple.Create(id, 1, Bytes(w => Status(w, id))))).ToArray());
             var accessor = new ChxBKEDataAccessor();
@@ -40,7 +40,7 @@ namespace ChronusENG.Tests
 
             var sys = accessor.GetSysStsLabelList(path);
             Assert.Equal(0u, sys.Result);
-            Assert.Equal(stsItems.Take(7), sys.StatusList.Select(t => t.StsTblName));
+            Assert.Equal(stsItems, sys.StatusList.Select(t => t.StsTblName));
             var blk = accessor.GetBlkStsLabelList(path).StatusList.Single();
             Assert.Equal(new object[] { "BLST", (byte)4, (byte)8 }, new object[] { blk.StsTblName, blk.Digit, blk.Table });
             Assert.Equal(new byte[] { 1, 2 }, blk.Dummy);

@@ -36,7 +36,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeeda
         /// </summary>
         private static readonly List<string> sysStsLabelItemIDs = new List<string>()
         {
-            "DTST", "BLMD", "BLSTS",
+            "DTST", "BLMD", "BLST",
             "ALST", "ALFL", "ALOF", "ALDT"
         };
 
