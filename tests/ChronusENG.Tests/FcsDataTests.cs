@@ -42,6 +42,7 @@ namespace ChronusENG.Tests
             Assert.Equal(new[] { "DEV01", "DEV02" }, devices.DeviceList);
             Assert.Equal(0u, blocks.Result);
             Assert.Equal(new[] { "B001", "B003" }, blocks.BlockIDList);
+            Assert.True(devices.Newest && blocks.Newest);
         }
 
         // J10

@@ -22,11 +22,12 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeEdtEpa
                 getDeviceListResult.Result = retCode;
                 getDeviceListResult.DeviceList = deviceList;
                 getDeviceListResult.Newest = false;
+                fbrDBCtrl.Dispose();
                 return getDeviceListResult;
             }
 
             bool newest = false;
-            retCode = fbrDBCtrl.GetDeviceList(projectName, stationName, deviceList, newest);
+            retCode = fbrDBCtrl.GetDeviceList(projectName, stationName, deviceList, ref newest);
             getDeviceListResult.Result = retCode;
             getDeviceListResult.DeviceList = deviceList;
             getDeviceListResult.Newest = newest;
@@ -50,11 +51,12 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeEdtEpa
                 getBlockIDListResult.Result = retCode;
                 getBlockIDListResult.BlockIDList = blockIDList;
                 getBlockIDListResult.Newest = false;
+                fbrDBCtrl.Dispose();
                 return getBlockIDListResult;
             }
 
             bool newest = false;
-            retCode = fbrDBCtrl.GetBlockIDList(projectName, stationName, deviceTagName, blockIDList, newest);
+            retCode = fbrDBCtrl.GetBlockIDList(projectName, stationName, deviceTagName, blockIDList, ref newest);
             getBlockIDListResult.Result = retCode;
             getBlockIDListResult.BlockIDList = blockIDList;
             getBlockIDListResult.Newest = newest;

@@ -21,9 +21,9 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeEdtEpa
         }
 
         /// <summary>
-        /// Adds the device tags of the station to the list.
+        /// Adds the device tags of the station to the list; newest, as they are read from the station file itself.
         /// </summary>
-        public uint GetDeviceList(string project, string station, List<string> list, bool newest)
+        public uint GetDeviceList(string project, string station, List<string> list, ref bool newest)
         {
             List<string[]> records = StandIn.ReadSection(StandIn.StationFile(project, station), "FBRDevice");
             if (records == null)
@@ -36,13 +36,14 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeEdtEpa
                 list.Add(record[0]);
             }
 
+            newest = true;
             return 0;
         }
 
         /// <summary>
-        /// Adds the block IDs of a device to the list; non-zero when the device has none.
+        /// Adds the block IDs of a device to the list, newest as read from the station file; non-zero when the device has none.
         /// </summary>
-        public uint GetBlockIDList(string project, string station, string device, List<string> list, bool newest)
+        public uint GetBlockIDList(string project, string station, string device, List<string> list, ref bool newest)
         {
             List<string[]> records = StandIn.ReadSection(StandIn.StationFile(project, station), "FBRBlock") ?? new List<string[]>();
             foreach (string[] record in records)
@@ -53,6 +54,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeEdtEpa
                 }
             }
 
+            newest = true;
             return list.Count == 0 ? NoData : 0;
         }
 
