@@ -138,7 +138,7 @@ namespace ChronusENG.Tests
             Assert.Equal("DR0001DR0002", System.Text.Encoding.ASCII.GetString(edf, 24, 12));
         }
 
-        // J15, J16, J21, J35 error paths: bad input answers its code, and the next call still answers.
+        // J15, J16, J21, J35 error paths: bad input answers its code or throws to the caller, and the next call still answers.
         [Fact]
         public void ErrorPathsGiveTheirCodes()
         {
@@ -146,6 +146,7 @@ namespace ChronusENG.Tests
             var typicals = new ChxBKETypicalFileAccessor();
             Assert.Throws<ArgumentException>(() => typicals.WriteTypFile("", Typical("TYP1", "FIC100")));
             Assert.NotEqual(0u, typicals.ReadTypFile(Path.Combine(folder, "TYP9"), folder).Result);
+            Assert.Throws<ArgumentNullException>(() => typicals.ReadTypFile(null, folder));
             TestEnv.Write(Path.Combine(folder, "TYP8", "Typ.rge"), "not a typical");
             Assert.Equal(1u, typicals.ReadTypFile(Path.Combine(folder, "TYP8"), folder).Result);
             Assert.Equal(1u, typicals.WriteTypFile(Path.Combine(folder, "TYP8", "Typ.rge"), Typical("TYP1", "FIC100")));

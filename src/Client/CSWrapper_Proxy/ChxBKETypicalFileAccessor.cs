@@ -23,18 +23,29 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
 
             global::Welbetor.IA.iPCS.ChronusENG.CSWrapper.ChxBKETypicalData wrapperData = new global::Welbetor.IA.iPCS.ChronusENG.CSWrapper.ChxBKETypicalData();
             uint readResult = 0;
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo readError = null;
 
             // スレッドを独立させないとWCF通信でエクセルに接続できない。
             using (accessor = new global::Welbetor.IA.iPCS.ChronusENG.CSWrapper.ChxBKETypicalFileAccessor())
             {
                 var thread = new System.Threading.Thread(() =>
                 {
-                    readResult = accessor.ReadTypFile(typFolderPath, ref wrapperData, chWorkingCopyFolderPath);
+                    try
+                    {
+                        readResult = accessor.ReadTypFile(typFolderPath, ref wrapperData, chWorkingCopyFolderPath);
+                    }
+                    catch (Exception ex)
+                    {
+                        readError = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex);
+                    }
                 });
                 thread.SetApartmentState(System.Threading.ApartmentState.STA);
                 thread.Start();
                 thread.Join();
             }
+
+            // スレッドで起きた例外は呼び出しのスレッドで投げ直し、その呼び出しだけを失敗させる。
+            readError?.Throw();
 
             // エクセルから取得したデータをプロクシが保持しているクラスに移し替える。
             var proxyTypicalData = new ChxBKETypicalData();
@@ -174,17 +185,27 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
             }
 
             uint writeResult = 0;
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo writeError = null;
 
             using (accessor = new global::Welbetor.IA.iPCS.ChronusENG.CSWrapper.ChxBKETypicalFileAccessor())
             {
                 var writeThread = new System.Threading.Thread(() =>
                 {
-                    writeResult = accessor.WriteTypFile(typFolderPath, wrapperData);
+                    try
+                    {
+                        writeResult = accessor.WriteTypFile(typFolderPath, wrapperData);
+                    }
+                    catch (Exception ex)
+                    {
+                        writeError = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex);
+                    }
                 });
                 writeThread.SetApartmentState(System.Threading.ApartmentState.STA);
                 writeThread.Start();
                 writeThread.Join();
             }
+
+            writeError?.Throw();
 
             return writeResult;
         }

@@ -23,16 +23,27 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
             var result = new List<ChxBKEMfbBlockInfo>();
             List<global::Welbetor.IA.iPCS.ChronusENG.CSWrapper.ChxBKEMfbBlockInfo> wrapperBlockInfos = new List<global::Welbetor.IA.iPCS.ChronusENG.CSWrapper.ChxBKEMfbBlockInfo>();
             uint errorCode = 0;
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
             using (accessor = new global::Welbetor.IA.iPCS.ChronusENG.CSWrapper.ChxBlockInfoAccessor())
             {
                 var thread = new System.Threading.Thread(() =>
                 {
-                    wrapperBlockInfos = accessor.CreateBlockInfoList(sourceData, ref errorCode);
+                    try
+                    {
+                        wrapperBlockInfos = accessor.CreateBlockInfoList(sourceData, ref errorCode);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex);
+                    }
                 });
                 thread.SetApartmentState(System.Threading.ApartmentState.STA);
                 thread.Start();
                 thread.Join();
             }
+
+            // スレッドで起きた例外は呼び出しのスレッドで投げ直し、その呼び出しだけを失敗させる。
+            error?.Throw();
 
             if (errorCode != 0)
             {
