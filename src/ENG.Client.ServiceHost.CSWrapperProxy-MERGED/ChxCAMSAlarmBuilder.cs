@@ -111,6 +111,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
                 IsSuccessful = true,
                 ErrorMessage = string.Empty
             };
+            bool opened = false;
 
             try
             {
@@ -123,6 +124,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
                     string filePath = Path.Combine(this.GetVPProjectPath(vpProjectName), camsAlmBuilderEdfRelativePath);
                     if (this.Invoke<bool>(this.camsAlmBuilderOLEInterfaceType, this.camsAlmBuilderOLEInterfaceInstance, "O_Open", filePath))
                     {
+                        opened = true;
                         LoggingManager.Instance.LogMessage(string.Format(CultureInfo.InvariantCulture, "Opened file: {0}.", filePath), MessageLevel.Info);
 
                         //// Set default value.
@@ -173,6 +175,11 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
             catch (Exception ex)
             {
                 LoggingManager.Instance.LogMessage(string.Format(CultureInfo.InvariantCulture, "Failed to import CAMSAlarms. {0}", ex), MessageLevel.Error);
+                result.ErrorMessage = ex.GetBaseException().Message;
+                if (opened)
+                {
+                    this.Invoke(this.camsAlmBuilderOLEInterfaceType, this.camsAlmBuilderOLEInterfaceInstance, "O_CloseBuilder");
+                }
             }
 
             result.IsSuccessful = false;
