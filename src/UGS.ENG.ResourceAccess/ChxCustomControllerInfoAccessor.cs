@@ -52,6 +52,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.UGS.ENG.ResourceAcce
             {
                 LoggingManager.Instance.LogMessage("Error when reading custom controller infos from UGS.", MessageLevel.Error);
                 LoggingManager.Instance.LogMessage(ex.ToString(), MessageLevel.Error);
+                outInfos = null;
             }
 
             return outInfos;

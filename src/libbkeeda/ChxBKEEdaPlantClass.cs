@@ -23,6 +23,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeeda
             {
                 result.Result = ret;
                 result.CustomPlantList = customPlantListResult;
+                plantClass.Dispose();
                 return result;
             }
 

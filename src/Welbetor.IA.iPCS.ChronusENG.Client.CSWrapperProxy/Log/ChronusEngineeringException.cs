@@ -43,6 +43,13 @@ namespace Welbetor.IA.iPCS.ChronusENG
 
         protected ChronusEngineeringException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            this.ErrorCode = (ErrorCode)info.GetInt32("ErrorCode");
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ErrorCode", (int)this.ErrorCode);
         }
 
         /// <summary>

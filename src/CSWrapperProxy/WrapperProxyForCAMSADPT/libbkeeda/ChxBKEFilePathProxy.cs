@@ -77,6 +77,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeeda
                                                        GetType().Name + "." + MethodBase.GetCurrentMethod().ToString(), 
                                                        "accessor.InitProject", vpProjectName, ret);
                         LoggingManager.Instance.LogMessage(message, Logging.MessageLevel.Error);
+                        accessor.Dispose();
                     }
                 }
                 else
@@ -235,6 +236,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeeda
                 string message = string.Format(CultureInfo.InvariantCulture, LoggingManager.FailLegacyWrapper, GetType().Name + "." + MethodBase.GetCurrentMethod().ToString(), "fpo.GetEngTopDir", result.Result);
                 LoggingManager.Instance.LogMessage(message, Logging.MessageLevel.Error);
             }
+            fpo.Dispose();
 
             return result;
         }
