@@ -104,7 +104,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeeda
             }
             else
             {
-                result = 536871191u;
+                result = 0x20000117u;
                 //エラーのときはログを出す
                 string message = string.Format(CultureInfo.InvariantCulture, LoggingManager.FailLegacyWrapper,
                                                 GetType().Name + "." + MethodBase.GetCurrentMethod().ToString(),
