@@ -138,7 +138,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
                             // Import CAMS data.
                             this.Invoke(this.camsAlmBuilderOLEInterfaceType, this.camsAlmBuilderOLEInterfaceInstance, "O_Import", file);
 
-                            if (this.HasErrorOccured(out string errorMessage))
+                            if (this.HasErrorOccurred(out string errorMessage))
                             {
                                 result.IsSuccessful = false;
                                 result.ErrorMessage = errorMessage;
@@ -193,7 +193,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
         /// <returns>
         /// true if has error occurred, false if not.
         /// </returns>
-        private bool HasErrorOccured(out string errorMessage)
+        private bool HasErrorOccurred(out string errorMessage)
         {
             errorMessage = string.Empty;
             object[] objs = new object[] { 0, string.Empty, string.Empty };
@@ -286,9 +286,9 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
             {
                 using (RegistryKey engProjectListRegistryKey = localMachine32.OpenSubKey(RegSubKeyEngProjectList, false))
                 {
-                    using (var engPeojectNameKey = engProjectListRegistryKey.OpenSubKey(vpProjectName))
+                    using (var engProjectNameKey = engProjectListRegistryKey.OpenSubKey(vpProjectName))
                     {
-                        return engPeojectNameKey.GetValue(ProjectPath, null) as string;
+                        return engProjectNameKey.GetValue(ProjectPath, null) as string;
                     }
                 }
             }

@@ -96,19 +96,19 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
 
             if (instData.LimitData != null)
             {
-                CSWrapper.ChxCBKELimitData colLimitData = (CSWrapper.ChxCBKELimitData)instData.LimitData;
+                CSWrapper.ChxCBKELimitData limitData = instData.LimitData;
                 ChxCBKELimitData clientLimitData = new ChxCBKELimitData();
-                foreach (string limitDataId in colLimitData.IDArray)
+                foreach (string limitDataId in limitData.IDArray)
                 {
                     clientLimitData.IDArray.Add(limitDataId);
                 }
 
-                foreach (CSWrapper.ChxCBKELimitItem limitItem in colLimitData.LimitItemPtrAry)
+                foreach (CSWrapper.ChxCBKELimitItem limitItem in limitData.LimitItemPtrAry)
                 {
                     ChxCBKELimitItem clientLimitItem = new ChxCBKELimitItem();
-                    foreach (string id1 in limitItem.IDArray)
+                    foreach (string limitItemId in limitItem.IDArray)
                     {
-                        clientLimitItem.IDArray.Add(id1);
+                        clientLimitItem.IDArray.Add(limitItemId);
                     }
                     clientLimitItem.SetParam = limitItem.SetParam;
                     clientLimitData.LimitItemPtrAry.Add(clientLimitItem);

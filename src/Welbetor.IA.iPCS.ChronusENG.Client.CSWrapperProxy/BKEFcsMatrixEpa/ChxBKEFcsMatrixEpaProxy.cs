@@ -50,40 +50,40 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.BKEFcsMatrixEpa
         /// <returns>チェック結果</returns>
         public WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult GetTableNumberByMatrixFromFCS(string maxtrixName)
         {
-            WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult matixInfoResult = new WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult();
+            WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult matrixInfoResult = new WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult();
             if (null != this.chxBKEFcsMatrixEpa)
             {
                 UInt16 blkStsTbl = 0;
                 UInt16 stsChgTbl = 0;
-                matixInfoResult.Result = this.chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromFCS(maxtrixName, out blkStsTbl, out stsChgTbl);
-                if(0 == matixInfoResult.Result)
+                matrixInfoResult.Result = this.chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromFCS(maxtrixName, out blkStsTbl, out stsChgTbl);
+                if(0 == matrixInfoResult.Result)
                 {
                     //結果をデータ集合に格納
                     WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfo matrixepaInfo = new WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfo();
                     matrixepaInfo.BlkStsTbl = blkStsTbl;
                     matrixepaInfo.StsChgTbl = stsChgTbl;
-                    matixInfoResult.MatrixEpaInfo = matrixepaInfo;
+                    matrixInfoResult.MatrixEpaInfo = matrixepaInfo;
                 }
                 else
                 {
                     string strLog = string.Format(CultureInfo.InvariantCulture, LoggingManager.FailLegacyWrapperWithParam,
                         this.GetType().Name + "." + MethodBase.GetCurrentMethod().ToString(),
-                        "chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromFCS", maxtrixName, matixInfoResult.Result);
+                        "chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromFCS", maxtrixName, matrixInfoResult.Result);
                     LoggingManager.Instance.LogMessage(strLog, MessageLevel.Error);
                 }
             }
             else
             {
-                matixInfoResult.Result = 0x20000117;
+                matrixInfoResult.Result = 0x20000117;
                 string strLog = string.Format(CultureInfo.InvariantCulture, LoggingManager.FailLegacyWrapperWithParam,
                                                                                 this.GetType().Name + "." + MethodBase.GetCurrentMethod().ToString(),
                                                                                 "chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromFCS",
                                                                                 maxtrixName,
-                                                                                matixInfoResult.Result + ", ChxBKEFcsMatrixEpa is not initialized.");
+                                                                                matrixInfoResult.Result + ", ChxBKEFcsMatrixEpa is not initialized.");
                 LoggingManager.Instance.LogMessage(strLog, MessageLevel.Error);
 
             }
-            return matixInfoResult;
+            return matrixInfoResult;
         }
 
         /// <summary>
@@ -93,40 +93,40 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.BKEFcsMatrixEpa
         /// <returns>チェック結果</returns>
         public WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult GetTableNumberByMatrixFromPJT(string maxtrixName)
         {
-            WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult matixInfoResult = new WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult();
+            WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult matrixInfoResult = new WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfoResult();
             if (null != this.chxBKEFcsMatrixEpa)
             {
                 UInt16 blkStsTbl = 0;
                 UInt16 stsChgTbl = 0;
-                matixInfoResult.Result = this.chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromPJT(maxtrixName, out blkStsTbl, out stsChgTbl);
-                if (0 == matixInfoResult.Result)
+                matrixInfoResult.Result = this.chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromPJT(maxtrixName, out blkStsTbl, out stsChgTbl);
+                if (0 == matrixInfoResult.Result)
                 {
                     //結果をデータ集合に格納
                     WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfo matrixepaInfo = new WrapperServiceInterface_BKEFcsMatrixEpa.MatrixEpaInfo();
                     matrixepaInfo.BlkStsTbl = blkStsTbl;
                     matrixepaInfo.StsChgTbl = stsChgTbl;
-                    matixInfoResult.MatrixEpaInfo = matrixepaInfo;
+                    matrixInfoResult.MatrixEpaInfo = matrixepaInfo;
                 }
                 else
                 {
                     string strLog = string.Format(CultureInfo.InvariantCulture, LoggingManager.FailLegacyWrapperWithParam,
                                                   this.GetType().Name + "." + MethodBase.GetCurrentMethod().ToString(),
-                                                  "chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromPJT", maxtrixName, matixInfoResult.Result);
+                                                  "chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromPJT", maxtrixName, matrixInfoResult.Result);
                     LoggingManager.Instance.LogMessage(strLog, MessageLevel.Error);
 
                 }
             }
             else
             {
-                matixInfoResult.Result = 0x20000117;
+                matrixInfoResult.Result = 0x20000117;
                 string strLog = string.Format(CultureInfo.InvariantCulture, LoggingManager.FailLegacyWrapperWithParam,
                                                                                 this.GetType().Name + "." + MethodBase.GetCurrentMethod().ToString(),
                                                                                 "chxBKEFcsMatrixEpa.GetTableNumberByMatrixFromPJT",
                                                                                 maxtrixName,
-                                                                                matixInfoResult.Result + ", ChxBKEFcsMatrixEpa is not initialized.");
+                                                                                matrixInfoResult.Result + ", ChxBKEFcsMatrixEpa is not initialized.");
                 LoggingManager.Instance.LogMessage(strLog, MessageLevel.Error);
             }
-            return matixInfoResult;
+            return matrixInfoResult;
         }
 
         /// <summary>

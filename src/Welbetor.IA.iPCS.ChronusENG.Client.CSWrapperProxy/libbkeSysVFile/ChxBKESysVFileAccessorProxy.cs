@@ -35,16 +35,16 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.libbkeSysVFile
                 }
                 else
                 {
-                    Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeSysVFile.ChxBKESVFcsConst3Property fcsConst3Property;
-                    fCSConst3PropertyResult.Result = chxBKESVFileFcsl.GetFCSConst3Property(out fcsConst3Property);
+                    Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeSysVFile.ChxBKESVFcsConst3Property wrapperConst3Property;
+                    fCSConst3PropertyResult.Result = chxBKESVFileFcsl.GetFCSConst3Property(out wrapperConst3Property);
                     if (fCSConst3PropertyResult.Result == success)
                     {
                         Welbetor.IA.iPCS.ChronusENG.Client.WrapperServiceInterface.libbkeSysVFile.ChxBKESVFcsConst3Property fCSConst3Property = new Welbetor.IA.iPCS.ChronusENG.Client.WrapperServiceInterface.libbkeSysVFile.ChxBKESVFcsConst3Property();
-                        fCSConst3Property.BlockActFlag = fcsConst3Property.BlockActFlag;
-                        fCSConst3Property.FcsExtOption = fcsConst3Property.FcsExtOption;
-                        fCSConst3Property.SystemCabinetHKU = fcsConst3Property.SystemCabinetHKU;
-                        fCSConst3Property.CalAlarm = fcsConst3Property.CalAlarm;
-                        fCSConst3Property.CommandLine = fcsConst3Property.CommandLine;
+                        fCSConst3Property.BlockActFlag = wrapperConst3Property.BlockActFlag;
+                        fCSConst3Property.FcsExtOption = wrapperConst3Property.FcsExtOption;
+                        fCSConst3Property.SystemCabinetHKU = wrapperConst3Property.SystemCabinetHKU;
+                        fCSConst3Property.CalAlarm = wrapperConst3Property.CalAlarm;
+                        fCSConst3Property.CommandLine = wrapperConst3Property.CommandLine;
                         fCSConst3PropertyResult.FcsConst3Property = fCSConst3Property;
                     }
                     else
