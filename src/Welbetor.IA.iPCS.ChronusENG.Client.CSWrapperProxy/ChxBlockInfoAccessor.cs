@@ -74,7 +74,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy
                     var pColData = new ChxCBKEColData();
                     if (value.ColData != null)
                     {
-                        var wrapperColData = (global::Welbetor.IA.iPCS.ChronusENG.CSWrapper.ChxCBKEColData)value.ColData;
+                        var wrapperColData = value.ColData;
                         pColData.CheckFnc = wrapperColData.CheckFnc;
                         pColData.CheckFncParam = wrapperColData.CheckFncParm;
                         pColData.CmbDataFnc = wrapperColData.CmbDataFnc;

@@ -44,9 +44,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.BKEEdtCtlDrw
                 {
                     //処理
                     ret = cSFunction.ManaualAssign(strPjtName, strPjtGuid, strFcsName, strChxPath, detailList, out apmComNames);
-                    string tempString = string.Empty;
-                    cSFunction.GetLastError(out tempString);
-                    lastError = tempString;
+                    cSFunction.GetLastError(out lastError);
                     if (false == ret)
                     {
                         try
@@ -96,9 +94,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.Client.CSWrapperProxy.BKEEdtCtlDrw
                 {
                     //処理
                     ret = cSFunction.AutoAssign(strPjtName, strPjtGuid, strFcsName, strChxPath, drawingList, appGuidList, out info, out apmComNames);
-                    string tempString = string.Empty;
-                    cSFunction.GetLastError(out tempString);
-                    lastError = tempString;
+                    cSFunction.GetLastError(out lastError);
                 }
             }
             catch (Exception ex)
