@@ -15,7 +15,7 @@ namespace ChronusENG.Tests
     {
         private const string AlarmHeader = "TagName,AlarmStatus,Priority,Message";
 
-        // J8: a registered project is certified; an unregistered one is refused with its reason; no system view logon.
+        // A registered project is certified; an unregistered one is refused with its reason; no system view logon.
         [Fact]
         public void CertifyEngineerGrantsRegisteredProjectOnly()
         {
@@ -29,7 +29,7 @@ namespace ChronusENG.Tests
             Assert.False(certify.IsLogonSystemView(1, 2, "Builder", 3));
         }
 
-        // J18: through the host, a check-in of files calls back 0 and copies each under its path into History; a missing file calls back non-zero.
+        // Through the host, a check-in of files calls back 0 and copies each under its path into History; a missing file calls back non-zero.
         [Fact]
         public void CheckInFileAsyncCallsBackAndCopiesIntoHistory()
         {
@@ -58,7 +58,7 @@ namespace ChronusENG.Tests
             }
         }
 
-        // J18: permission for an existing file; a missing one among several is refused with its own code.
+        // Permission for an existing file; a missing one among several is refused with its own code.
         [Fact]
         public void ChangeHistoryPermissionGrantsExistingFilesOnly()
         {
@@ -73,7 +73,7 @@ namespace ChronusENG.Tests
             Assert.NotEqual(0u, errors[1]);
         }
 
-        // J18: each RecordLog appends its record to the history log.
+        // Each RecordLog appends its record to the history log.
         [Fact]
         public void RecordLogAppendsRecords()
         {
@@ -85,7 +85,7 @@ namespace ChronusENG.Tests
             Assert.Equal(new[] { "2,1,Builder,Edit,STN1,A.txt", "2,1,Builder,Edit,STN1,B.txt" }, File.ReadAllLines(Path.Combine(folder, "History", "history.log")));
         }
 
-        // J18: the check-in fail marker is created, found and deleted.
+        // The check-in fail marker is created, found and deleted.
         [Fact]
         public void CheckInFailFileIsCreatedFoundAndDeleted()
         {
@@ -99,7 +99,7 @@ namespace ChronusENG.Tests
             Assert.False(access.IsExistCheckInFailFile(project));
         }
 
-        // J19: a second station is refused while the first holds the lock, and gets it after the unlock.
+        // A second station is refused while the first holds the lock, and gets it after the unlock.
         [Fact]
         public void LockProjectIsHeldByOneStation()
         {
@@ -117,7 +117,7 @@ namespace ChronusENG.Tests
             first.Dispose();
         }
 
-        // J22: the current revision is valid; an older one and a missing project are not.
+        // The current revision is valid; an older one and a missing project are not.
         [Fact]
         public void IsVersionValidChecksProjectRevision()
         {
@@ -131,7 +131,7 @@ namespace ChronusENG.Tests
             Assert.False(attribute.IsVersionValid(Path.Combine(folder, "Missing")));
         }
 
-        // J30: an existing file of a station may be accessed; a missing one is refused and logged.
+        // An existing file of a station may be accessed; a missing one is refused and logged.
         [Fact]
         public void FDAAccessPermissionGrantsExistingFileOnly()
         {
@@ -144,7 +144,7 @@ namespace ChronusENG.Tests
             Assert.Contains("fileName: Missing.txt", TestEnv.Log());
         }
 
-        // J20: the rows of two csv files are saved into the project's CAMSAlm.edf.
+        // The rows of two csv files are saved into the project's CAMSAlm.edf.
         [Fact]
         public void ImportSavesCsvFilesIntoCAMSAlm()
         {
@@ -163,7 +163,7 @@ namespace ChronusENG.Tests
             Assert.Contains("TIC200,LO,2,Low temperature", lines);
         }
 
-        // J20: a csv with a wrong header fails with its "Error:" message; an empty project name throws.
+        // A csv with a wrong header fails with its "Error:" message; an empty project name throws.
         [Fact]
         public void ImportReportsWrongHeaderAndEmptyProject()
         {
@@ -179,7 +179,7 @@ namespace ChronusENG.Tests
             Assert.Throws<ArgumentNullException>(() => builder.Import(string.Empty, source));
         }
 
-        // J31: the special instruments and their statuses come from the CAMS data file of the program folder.
+        // The special instruments and their statuses come from the CAMS data file of the program folder.
         [Fact]
         public void GetSpecialAlarmStatusesReadsInstruments()
         {

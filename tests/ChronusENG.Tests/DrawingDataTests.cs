@@ -12,7 +12,7 @@ namespace ChronusENG.Tests
 {
     public class DrawingDataTests
     {
-        // J15: a typical is written, read back whole and listed.
+        // A typical is written, read back whole and listed.
         [Fact]
         public void TypicalFileIsWrittenReadBackAndListed()
         {
@@ -34,7 +34,7 @@ namespace ChronusENG.Tests
             Assert.Equal("TYP1", accessor.ReadTYPS(root).Typs);
         }
 
-        // J14: form 1 fills the comments of a typical file, form 3 those of the given function data; an unknown tag gives false.
+        // Form 1 fills the comments of a typical file, form 3 those of the given function data; an unknown tag gives false.
         [Fact]
         public void TagCommentsAreFilledFromTheStation()
         {
@@ -56,7 +56,7 @@ namespace ChronusENG.Tests
             Assert.False(mfb.GetTagComment(project, "FCS0101", ref unknown, ref data, false));
         }
 
-        // J16: two blocks come back with their items, column data and GCNC links.
+        // Two blocks come back with their items, column data and GCNC links.
         [Fact]
         public void BlockInfoListIsParsedFromSourceData()
         {
@@ -81,7 +81,7 @@ namespace ChronusENG.Tests
             Assert.Empty(blocks[1].GCNCInfAry);
         }
 
-        // J21: an entry with column and limit data comes back whole.
+        // An entry with column and limit data comes back whole.
         [Fact]
         public void InstDataOfTheDrawingSchemaComesBackWhole()
         {
@@ -103,7 +103,7 @@ namespace ChronusENG.Tests
             Assert.Equal("SL<SH", Assert.Single(read.InstData.LimitData.LimitItemPtrAry).SetParam);
         }
 
-        // J34: two drawings are assigned; an unknown one fails, named by the last error and the assign result.
+        // Two drawings are assigned; an unknown one fails, named by the last error and the assign result.
         [Fact]
         public void DrawingsAreAssignedToTheFcs()
         {
@@ -123,7 +123,7 @@ namespace ChronusENG.Tests
             Assert.Equal("APP9", result.ApmGUID);
         }
 
-        // J35: the EDF file is made from a module file.
+        // The EDF file is made from a module file.
         [Fact]
         public void EdfFileIsMadeFromAModuleFile()
         {
@@ -138,7 +138,7 @@ namespace ChronusENG.Tests
             Assert.Equal("DR0001DR0002", System.Text.Encoding.ASCII.GetString(edf, 24, 12));
         }
 
-        // J15, J16, J21, J35 error paths: bad input answers its code or throws to the caller, and the next call still answers.
+        // Typical file, block info, drawing schema and EDF file error paths: bad input answers its code or throws to the caller, and the next call still answers.
         [Fact]
         public void ErrorPathsGiveTheirCodes()
         {

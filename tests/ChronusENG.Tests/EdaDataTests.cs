@@ -10,7 +10,7 @@ namespace ChronusENG.Tests
 {
     public class EdaDataTests
     {
-        // J1-J3: alarm table, users and status label tables of an EDT file (layout in DESIGN.md and the stand-in structs).
+        // Alarm table, users and status label tables of an EDT file (layout in DESIGN.md and the stand-in structs).
         [Fact]
         public void EdfFileGivesAlarmTableUsersAndStatusLabels()
         {
@@ -48,7 +48,7 @@ namespace ChronusENG.Tests
             Assert.Equal("ALST", accessor.GetAlmStsLabelList(path).StatusList.Single().StsTblName);
         }
 
-        // J1-J3 errors: an item missing from the file gives 0x20000104, a missing file the Open code.
+        // EDT file errors: an item missing from the file gives 0x20000104, a missing file the Open code.
         [Fact]
         public void EdfFileErrorsGiveTheirCodes()
         {
@@ -62,7 +62,7 @@ namespace ChronusENG.Tests
             Assert.Equal(0x20000101u, accessor.GetSysStsLabelList(path + ".none").Result);
         }
 
-        // J4: FCS reference lists.
+        // FCS reference lists.
         [Fact]
         public void RefComGivesUnitsLabelsAndUserGroups()
         {
@@ -79,7 +79,7 @@ namespace ChronusENG.Tests
             Assert.Equal(new[] { "1 Operators", "2 Engineers" }, groups.UserGroupList.Select(g => g.UserGroupID + " " + g.UserGroupName));
         }
 
-        // J5: projects are ref-counted; their paths come from the registered folder; the program folder answers without a project.
+        // Projects are ref-counted; their paths come from the registered folder; the program folder answers without a project.
         [Fact]
         public void FilePathsComeFromTheProjectWhileItIsInitialised()
         {
@@ -103,7 +103,7 @@ namespace ChronusENG.Tests
             Assert.Null(proxy.GetSystemPjtReferencePath(project));
         }
 
-        // J6: alarm group names from CAMSAlmgrp.edf; a header-only file gives an empty list.
+        // Alarm group names from CAMSAlmgrp.edf; a header-only file gives an empty list.
         [Fact]
         public void AlarmGroupNamesComeFromCamsFile()
         {
@@ -122,7 +122,7 @@ namespace ChronusENG.Tests
             Assert.Empty(names.AlarmGroupNames);
         }
 
-        // J7: the FCS database's generation time is its file's time, through both Open forms.
+        // The FCS database's generation time is its file's time, through both Open forms.
         [Fact]
         public void FcsDatabaseGivesFileTimeAsGenerationTime()
         {
@@ -144,7 +144,7 @@ namespace ChronusENG.Tests
             }
         }
 
-        // J29: plant hierarchy of the project.
+        // Plant hierarchy of the project.
         [Fact]
         public void PlantClassListComesFromProject()
         {
@@ -158,7 +158,7 @@ namespace ChronusENG.Tests
                 string.Join(" ", p.PlantName, p.PlantNo, p.ParentNo, p.PlantType, p.ObsOK, p.MsgOK, p.OpeOK, p.AckOK, p.SysOK)));
         }
 
-        // J4, J5, J7, J29 errors: missing file, unregistered project, database not opened.
+        // FCS reference, file path, FCS database and plant class errors: missing file, unregistered project, database not opened.
         [Fact]
         public void MissingOrUnregisteredGiveTheirCodes()
         {

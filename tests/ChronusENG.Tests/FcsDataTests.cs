@@ -14,7 +14,7 @@ using Xunit;
 namespace ChronusENG.Tests
 {
     /// <summary>
-    /// J9-J13, J28, J32, J33, J36: FCS engineering data of a station (station.txt) and its project (project.txt).
+    /// FCS engineering data of a station (station.txt) and its project (project.txt).
     /// </summary>
     public class FcsDataTests
     {
@@ -28,7 +28,6 @@ namespace ChronusENG.Tests
             return project;
         }
 
-        // J9
         [Fact]
         public void FbrDevicesAndTheBlocksOfOne()
         {
@@ -45,7 +44,6 @@ namespace ChronusENG.Tests
             Assert.True(devices.Newest && blocks.Newest);
         }
 
-        // J10
         [Fact]
         public void SeqListHoldsOnlyTheAskedKind()
         {
@@ -57,7 +55,6 @@ namespace ChronusENG.Tests
             Assert.Equal(new[] { "SEQ01:Mixing, stage 1", "SEQ03:third" }, result.SeqList.Select(s => s.Name + ":" + s.Comment));
         }
 
-        // J11
         [Fact]
         public void MatrixNamesOfAStation()
         {
@@ -69,7 +66,6 @@ namespace ChronusENG.Tests
             Assert.Equal(new[] { "MTX01", "MTX02" }, result.MatrixName);
         }
 
-        // J12
         [Fact]
         public void DrawingCommentComesBack()
         {
@@ -80,7 +76,6 @@ namespace ChronusENG.Tests
             Assert.Equal("Level control, unit 1", comment);
         }
 
-        // J13
         [Fact]
         public void FcsConst3PropertiesComeBack()
         {
@@ -93,7 +88,6 @@ namespace ChronusENG.Tests
             Assert.Equal(new[] { 1, 2, 3, 0, 5 }, new[] { p.BlockActFlag, p.FcsExtOption, p.SystemCabinetHKU, p.CalAlarm, p.CommandLine });
         }
 
-        // J28
         [Fact]
         public void FcsDrawingCountOfItsFolder()
         {
@@ -111,7 +105,6 @@ namespace ChronusENG.Tests
             Assert.Equal(3, result.Number);
         }
 
-        // J32
         [Fact]
         public void DataItemsAndAlarmStatusesOfAnInstrumentType()
         {
@@ -131,7 +124,6 @@ namespace ChronusENG.Tests
             Assert.Equal(2, proxy.GetAlarmStatusNumber(project, Station, "PID"));
         }
 
-        // J33
         [Fact]
         public void InstrumentDrawingsOfAStation()
         {
@@ -140,7 +132,6 @@ namespace ChronusENG.Tests
             Assert.Equal(new[] { "DR0001", "DR0002" }, new ChxBKEDrwUtilProxy().GetInstrumentList(project, Station));
         }
 
-        // J36
         [Fact]
         public void MatrixTableNumbersFromFcsAndProject()
         {
@@ -159,7 +150,7 @@ namespace ChronusENG.Tests
             Assert.Equal(new[] { 0u, 21u, 22u }, new uint[] { pjt.Result, pjt.MatrixEpaInfo.BlkStsTbl, pjt.MatrixEpaInfo.StsChgTbl });
         }
 
-        // J9, J12, J13, J28, J33: a station, file or folder without data gives the caller's code, nothing else, and the log line.
+        // A station, file or folder without data gives the caller's code, nothing else, and the log line.
         [Fact]
         public void MissingDataGivesTheCallersCodes()
         {
@@ -187,7 +178,7 @@ namespace ChronusENG.Tests
             Assert.Contains("chxBKEDrwUtil.CreateInstList; Param: " + project + ", NOSTN", TestEnv.Log());
         }
 
-        // J32, J36: an unknown instrument type or matrix gives non-zero; a matrix call before Initialize or after UnInitialize gives 0x20000117.
+        // An unknown instrument type or matrix gives non-zero; a matrix call before Initialize or after UnInitialize gives 0x20000117.
         [Fact]
         public void UnknownEntriesAndUninitializedCallsGiveNonZero()
         {

@@ -11,7 +11,7 @@ namespace ChronusENG.Tests
 {
     public class HostTests
     {
-        // J0 (and J17): every service is opened; they answer over net.tcp, also after J21's ReadInstData before any
+        // Every service is opened; they answer over net.tcp, also after a drawing schema's ReadInstData before any
         // Initialize answered 1 (a wrapper failing on the proxy's worker thread would end the host); the host ends with its standard input.
         [Fact]
         public void HostServesEveryServiceUntilInputEnds()
@@ -37,7 +37,7 @@ namespace ChronusENG.Tests
             }
         }
 
-        // J37: a proxy's error goes to client.log; a message over 1000 characters is written in pieces of 1000, each but the last marked "->".
+        // A proxy's error goes to client.log; a message over 1000 characters is written in pieces of 1000, each but the last marked "->".
         [Fact]
         public void LongProxyErrorIsLoggedInPieces()
         {

@@ -6,7 +6,7 @@ using Xunit;
 namespace ChronusENG.Tests
 {
     /// <summary>
-    /// J23-J27: UGS project resources and entry value checks, through the proxy classes.
+    /// UGS project resources and entry value checks, through the proxy classes.
     /// </summary>
     public class ResourceAndCheckTests
     {
